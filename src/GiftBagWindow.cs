@@ -63,6 +63,29 @@ public class GiftBagWindow : UIWindow
         Instance = null; 
     }
 
+    public override void OnShow()
+    {
+        BackKeyManager.registerBackEvent(() => {
+            Close();
+        });
+
+        EnterAnim();
+    }
+
+    /// <summary>
+    /// Runs the receive callback, then closes the window without its close callback.
+    /// </summary>
+    public void OnReceiveBtnClick()
+    {
+        if (receiveFunc != null)
+        {
+            receiveFunc();
+        }
+
+        closeFunc = null;
+        Close();
+    }
+
     public override void OnClose()
     {
         BackKeyManager.unregisterBackEvent();

@@ -496,6 +496,8 @@ public class MenuWindow : UIWindow
         {
             return;
         }
+
+        WatchAdsAndRevive();
     }
 
     /// <summary>
@@ -554,8 +556,24 @@ public class MenuWindow : UIWindow
         scoreLabel.text = "" + score;
     }
 
+    /// <summary>
+    /// Asks the activity for a video ad; a watched one ("0") revives.
+    /// </summary>
     public void WatchAdsAndRevive()
     {
+        uiTools.CallActivity("ShowVideoAd", gameObject.name, "WatchAdsAndRevive_CallBack");
+    }
+
+    private void WatchAdsAndRevive_CallBack(string num)
+    {
+        if (num == "0")
+        {
+            ReviveByMoney_CallBack(num);
+        }
+        else
+        {
+            ShowNoVideoAd();
+        }
     }
 
 

@@ -166,6 +166,7 @@ public class ShopWindow : UIWindow
     }
     public void OnClickItem1()
     {
+        uiTools.CallActivity("Pay", gameObject.name, "OnClickItem1_CallBack", 1);
     }
 
     /// <summary>
@@ -183,6 +184,7 @@ public class ShopWindow : UIWindow
     }
     public void OnClickItem2()
     {
+        uiTools.CallActivity("Pay", gameObject.name, "OnClickItem2_CallBack", 2);
     }
     /// <summary>
     /// 支付回调 成功后增加700金币
@@ -199,6 +201,7 @@ public class ShopWindow : UIWindow
     }
     public void OnClickItem3()
     {
+        uiTools.CallActivity("Pay", gameObject.name, "OnClickItem3_CallBack", 3);
     }
 
 
@@ -217,6 +220,7 @@ public class ShopWindow : UIWindow
     }
     public void OnClickItem4()
     {
+        uiTools.CallActivity("Pay", gameObject.name, "OnClickItem4_CallBack", 4);
     }
 
     /// <summary>
@@ -234,6 +238,7 @@ public class ShopWindow : UIWindow
     }
     public void OnClickItem5()
     {
+        uiTools.CallActivity("Pay", gameObject.name, "OnClickItem5_CallBack", 5);
     }
 
     /// <summary>
@@ -251,6 +256,7 @@ public class ShopWindow : UIWindow
     }
     public void OnClickItem6()
     {
+        uiTools.CallActivity("Pay", gameObject.name, "OnClickItem6_CallBack", 6);
     }
 
 

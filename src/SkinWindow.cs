@@ -171,6 +171,7 @@ public class SkinWindow : UIWindow
     /// </summary>
     public void OnShopBtnClick()
     {
+        CloseAndShowShop();
     }
 
     /// <summary>

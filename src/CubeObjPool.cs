@@ -1,0 +1,6 @@
+public class CubeObjPool : ObjectPool<CubeObj>
+{
+    public CubeObjPool(CubeObj template, int count) : base(template, count)
+    {
+    }
+}

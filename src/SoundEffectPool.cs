@@ -1,0 +1,6 @@
+public class SoundEffectPool : ObjectPool<SoundEffect>
+{
+    public SoundEffectPool(SoundEffect template, int count) : base(template, count)
+    {
+    }
+}
