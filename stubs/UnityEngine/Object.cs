@@ -4,6 +4,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 
 namespace UnityEngine
 {
@@ -45,13 +46,13 @@ namespace UnityEngine
             map[source.transform] = copy.transform;
             foreach (Component c in source.components.Skip(1))
             {
-                var k = (Component)c.MemberwiseClone();
-                k.gameObject = copy;
-                if (k is MonoBehaviour b)
+                // As Unity's serialization: a new component with the public fields copied.
+                var k = (Component)Activator.CreateInstance(c.GetType());
+                foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public))
                 {
-                    b.awoken = b.started = false;
-                    b.routines = new List<Coroutine>();
+                    f.SetValue(k, f.GetValue(c));
                 }
+                k.gameObject = copy;
                 copy.components.Add(k);
                 map[c] = k;
             }

@@ -54,6 +54,10 @@ namespace UnityEngine
                         {
                             g.SetActive(false);
                         }
+                        else if (word.StartsWith("in:"))
+                        {
+                            g.transform.Attach(Resolve(root, word.Substring(3).Split('/')).First().transform);
+                        }
                         else
                         {
                             Add(g, Named(word));
