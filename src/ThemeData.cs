@@ -45,8 +45,8 @@ public class ThemeData : MonoBehaviour {
     public CubeObj GetRandomCubeObj()
     {
         int type = Random.Range(0, objPools.Length);
-        // Rerolls so the same cube type never comes twice in a row.
-        while (type == lastType)
+        // Rerolls so the same cube type never comes twice in a row, where there are two or more.
+        while (objPools.Length > 1 && type == lastType)
         {
             type = Random.Range(0, objPools.Length);
         }

@@ -123,7 +123,7 @@ public class RoundTests : GameTest
     }
 
     [Fact]
-    public void Themes_NeverGiveTheSameCubeTypeTwiceInARow()
+    public void Themes_NeverGiveTheSameCubeTypeTwiceInARow_UnlessTheyHaveOne()
     {
         Play();
         ThemeData theme = GamePlay.Instance.themes[0];
@@ -134,5 +134,10 @@ public class RoundTests : GameTest
             Assert.NotSame(last, pool);
             last = pool;
         }
+
+        theme.cubeObjTemps = new[] { theme.cubeObjTemps[0] };
+        theme.Init();
+        var second = System.Threading.Tasks.Task.Run(() => theme.GetRandomCubeObj().objPool == theme.GetRandomCubeObj().objPool);
+        Assert.True(second.Wait(2000) && second.Result);
     }
 }
