@@ -137,7 +137,7 @@ public class RoundTests : GameTest
 
         theme.cubeObjTemps = new[] { theme.cubeObjTemps[0] };
         theme.Init();
-        var second = System.Threading.Tasks.Task.Run(() => theme.GetRandomCubeObj().objPool == theme.GetRandomCubeObj().objPool);
+        System.Threading.Tasks.Task<bool> second = System.Threading.Tasks.Task.Run(() => theme.GetRandomCubeObj().objPool == theme.GetRandomCubeObj().objPool);
         Assert.True(second.Wait(2000) && second.Result);
     }
 }
