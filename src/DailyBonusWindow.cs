@@ -80,7 +80,7 @@ public class DailyBonusWindow : UIWindow
     /// </summary>
     public override void OnShow()
 	{
-        FlushBounsBehaviour();
+        FlushBonusBehaviour();
         BackKeyManager.registerBackEvent(() => {
             Close();
 		});
@@ -152,11 +152,11 @@ public class DailyBonusWindow : UIWindow
 
             // The count and the claim time are saved together, so the same day cannot be claimed
             // twice.
-            UserData.SetBounsCount(curBonusCount + 1);
+            UserData.SetBonusCount(curBonusCount + 1);
             UserData.SetLastLoginTime(AppMain.Instance.LoginTime);
         }
 
-        FlushBounsBehaviour();
+        FlushBonusBehaviour();
 
     }
 
@@ -165,7 +165,7 @@ public class DailyBonusWindow : UIWindow
     /// Every slot is first marked claimed or unavailable. The next unclaimed slot is then made
     /// claimable only when the day has changed. items must hold at least seven entries.
     /// </summary>
-    public void FlushBounsBehaviour()
+    public void FlushBonusBehaviour()
     {
         int curBonusCount = UserData.GetBonusCount();
 

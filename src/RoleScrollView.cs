@@ -91,7 +91,7 @@ public class RoleScrollView : MonoBehaviour {
         // selecte a new role
         if (!UserData.IsRandomChar())
         {
-            UserData.SetRamdomCharState(true);
+            UserData.SetRandomCharState(true);
             randomCharItem.ShowSelected();
             int lastId = UserData.GetCurrentSelectedCharID();
             if (lastId >= 0 && lastId < allChars.Count)
@@ -112,7 +112,7 @@ public class RoleScrollView : MonoBehaviour {
         // remove last selection state
         if (UserData.IsRandomChar())
         {
-            UserData.SetRamdomCharState(false);
+            UserData.SetRandomCharState(false);
             randomCharItem.HideSelected();
         }
         else

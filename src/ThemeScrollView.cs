@@ -91,7 +91,7 @@ public class ThemeScrollView : MonoBehaviour {
         // selecte a new random theme
         if (!UserData.IsRandomTheme())
         {
-            UserData.SetRamdomThemeState(true);
+            UserData.SetRandomThemeState(true);
             randomThemeItem.ShowSelected();
             if (lastId >= 0 && lastId < allThemes.Count)
             {
@@ -127,7 +127,7 @@ public class ThemeScrollView : MonoBehaviour {
         // remove last selection state
         if (UserData.IsRandomTheme())
         {
-            UserData.SetRamdomThemeState(false);
+            UserData.SetRandomThemeState(false);
             randomThemeItem.HideSelected();
         }
         else

@@ -93,7 +93,7 @@ public class UserData {
         return PlayerPrefs.GetInt("RandomChar", 0) == 1;
     }
 
-    public static void SetRamdomCharState(bool random)
+    public static void SetRandomCharState(bool random)
     {
         PlayerPrefs.SetInt("RandomChar", random ? 1 : 0);
         PlayerPrefs.Save();
@@ -184,7 +184,7 @@ public class UserData {
         return PlayerPrefs.GetInt("RandomTheme", 0) == 1;
     }
 
-    public static void SetRamdomThemeState(bool random)
+    public static void SetRandomThemeState(bool random)
     {
         PlayerPrefs.SetInt("RandomTheme", random ? 1 : 0);
         PlayerPrefs.Save();
@@ -285,7 +285,7 @@ public class UserData {
             UserData.SetCharState(i, true);
         }
         UserData.SetMoney(0);
-        UserData.SetBounsCount(0);
+        UserData.SetBonusCount(0);
         UserData.SetLastLoginTime(0);
         UserData.SetHighestScore(0);
     }
@@ -369,7 +369,7 @@ public class UserData {
     /// <summary>
     /// Unlike most setters here, this one leaves writing to disk to the next PlayerPrefs.Save.
     /// </summary>
-    public static void SetBounsCount(int count)
+    public static void SetBonusCount(int count)
     {
         PlayerPrefs.SetInt("BonusCount", count);
     }

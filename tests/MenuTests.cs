@@ -55,14 +55,14 @@ public class MenuTests : GameTest
     [Fact]
     public void DailyBonus_DayThreeUnlocksACharacter_DaySevenGemsAndATheme_ThenNoMore()
     {
-        UserData.SetBounsCount(2);
+        UserData.SetBonusCount(2);
         StartGame();
         Assert.True(DailyBonusWindow.Instance.items[2].normal.activeSelf);
         Run("click DailyBonusWindow OnClickGetBtn");
         Assert.Equal(1, UserData.GetOwnCharNum());
         Assert.Equal(0, UserData.GetMoney());
 
-        UserData.SetBounsCount(6);
+        UserData.SetBonusCount(6);
         UserData.SetLastLoginTime(DateTime.Now.AddDays(-1).ToBinary());
         Run("click DailyBonusWindow OnClickGetBtn");
         Assert.Equal(50, UserData.GetMoney());

@@ -114,7 +114,7 @@ public class RoundTests : GameTest
         UserData.SetThemeState(4, false);
         UserData.SetCurrentSelectedThemeID(4);
         UserData.SetCharState(7, false);
-        UserData.SetRamdomCharState(true);
+        UserData.SetRandomCharState(true);
         Play();
 
         Assert.Same(GamePlay.Instance.roleMgr.roles[7], GamePlay.Instance.GetRole());
