@@ -10,10 +10,10 @@ public class Wait : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        StartCoroutine(WaitAA());
+        StartCoroutine(WaitAndLoadMain());
     }
 
-    IEnumerator WaitAA()
+    IEnumerator WaitAndLoadMain()
     {
         yield return new WaitForSeconds(1.0f);
 
