@@ -390,11 +390,11 @@ public class MenuWindow : UIWindow
         toast.text = text;
         toastRoot.SetActive(true);
 
-        TweenA ta = TweenA.Add(toastRoot, 1f, 1f);
+        TweenA.Add(toastRoot, 1f, 1f);
 
         yield return new WaitForSeconds(3f);
 
-        TweenA ta2 = TweenA.Add(toastRoot, 1f, 0f).Then(() => {
+        TweenA.Add(toastRoot, 1f, 0f).Then(() => {
             toastRoot.SetActive(false);
         });
     }

@@ -265,8 +265,7 @@ public class ShopWindow : UIWindow
     /// </summary>
     public void ShowMoney(bool direct)
     {
-        int money = UserData.GetMoney();
         // direct = true jumps to the value, false lets MoneyBehaviour animate the change.
-        moneyBehaviour.ChangeTo((int)money, direct);
+        moneyBehaviour.ChangeTo(UserData.GetMoney(), direct);
     }
 }

@@ -253,8 +253,7 @@ public class SkinWindow : UIWindow
     /// </summary>
     public void ShowMoney(bool direct)
     {
-        int money = UserData.GetMoney();
-        moneyBehaviour.ChangeTo((int)money, direct);
+        moneyBehaviour.ChangeTo(UserData.GetMoney(), direct);
     }
 
     /// <summary>
@@ -325,14 +324,14 @@ public class SkinWindow : UIWindow
 
         toastRoot.SetActive(true);
         // Fades in over 1s, then the toast stays about 2s before fading out over 1s.
-        TweenA ta = TweenA.Add(toastRoot, 1.0f, 1.0f);
+        TweenA.Add(toastRoot, 1.0f, 1.0f);
 
         // The wait starts while the fade-in is still running, so the toast is fully visible for
         // about 1s.
         yield return new WaitForSeconds(2.0f);
 
         // The object is deactivated only after the fade-out finishes.
-        TweenA ta2 = TweenA.Add(toastRoot, 1.0f, 0).Then(() =>
+        TweenA.Add(toastRoot, 1.0f, 0).Then(() =>
         {
             toastRoot.SetActive(false);
         });
