@@ -221,8 +221,8 @@ public class SkinWindow : UIWindow
     /// </summary>
     public void UpdateCharSkinProgress()
     {
-        // Shows owned characters against a fixed total, e.g. "7/19".
-        progressText.text = "" + UserData.GetOwnCharNum() + "/" + 19;
+        // Shows owned characters against all of them, e.g. "7/19".
+        progressText.text = "" + UserData.GetOwnCharNum() + "/" + UserData.CharNum;
     }
 
     /// <summary>
@@ -230,8 +230,8 @@ public class SkinWindow : UIWindow
     /// </summary>
     public void UpdateThemeSkinProgress()
     {
-        // Same format for themes against a fixed total of 9, e.g. "3/9".
-        progressText.text = "" + UserData.GetOwnThemeNum() + "/" + 9;
+        // Same format for themes, e.g. "3/9".
+        progressText.text = "" + UserData.GetOwnThemeNum() + "/" + UserData.ThemeNum;
     }
 
 
